@@ -1,0 +1,12 @@
+public delegate void DialoguerCallback();
+
+public enum DialoguerDialogues
+{
+	StartDayOne,
+	TutorialArrowKeys,
+	EndDayOne,
+	TutorialCtrlKey,
+	StartNightOne,
+	TutorialNightBar,
+	EndNightOne
+}

@@ -1,0 +1,19 @@
+public enum GameTime
+{
+	None,
+	Day,
+	Night
+}
+public enum CameraAngle
+{
+	FrontAngle,
+	BackAngle
+}
+
+public enum PhaseState
+{
+	Inactive,
+	Start,
+	Action,
+	Complete
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class MonoSingleton<T> : MonoBehaviour where T : MonoSingleton<T>
+{
+	private static T _instance;
+
+	public static T Instance
+	{
+		get { return _instance; }
+		set { _instance = value; }
+	}
+
+	// Make sure there is only one of me in the scene and set my static instance
+	private void Awake()
+	{
+		if (_instance == null)
+			Instance = this as T;
+		else
+			DestroyImmediate(gameObject);
+
+		AwakeEx();
+	}
+
+	private void OnDestroy()
+	{
+		OnDestroyEx();
+		if (_instance == this)
+			Instance = null;
+	}
+
+	protected virtual void AwakeEx()
+	{
+	}
+
+	protected virtual void OnDestroyEx()
+	{
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ObjectController : MonoBehaviour {
+
+    void Start () {
+	
+	}
+	
+    void Update () {
+	
+	}
+}
