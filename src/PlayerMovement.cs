@@ -152,6 +152,11 @@ public class PlayerMovement : MonoBehaviour
         // Raycast to find tile below the player.
         if (Physics.Raycast(ray, out rc, 3, 1 << LayerMask.NameToLayer("Events")))
         {
+            // Only an event at its interact time stops the player.
+            var interactTime = rc.transform.GetComponent<EventTile>().InteractTime;
+            if (interactTime != GameTime.None && interactTime != GameManager.CurrentGameTime)
+                return false;
+
             // Activates whatever event it went to.
             rc.transform.SendMessage("Activate");
             return true;

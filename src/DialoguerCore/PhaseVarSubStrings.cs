@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.Events;
-using DialoguerMiscData;
-using DialoguerNodeData;
 
 namespace DialoguerCore
 {
