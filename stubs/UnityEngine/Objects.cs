@@ -58,6 +58,8 @@ namespace UnityEngine
 
         internal IEnumerable<MonoBehaviour> Behaviours => Components.OfType<MonoBehaviour>().ToList();
 
+        private IEnumerable<GameObject> ActiveChildren => transform.children.Select(t => t.gameObject).Where(go => go.activeSelf).ToList();
+
         public static GameObject Find(string name) => All.FirstOrDefault(go => go.activeInHierarchy && go.name == name);
 
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
@@ -80,7 +82,7 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() => SelfAndActiveChildren().SelectMany(go => go.Components.OfType<T>()).ToArray();
 
         private IEnumerable<GameObject> SelfAndActiveChildren() =>
-            new[] { this }.Concat(transform.children.Where(t => t.gameObject.activeSelf).SelectMany(t => t.gameObject.SelfAndActiveChildren()));
+            new[] { this }.Concat(ActiveChildren.SelectMany(go => go.SelfAndActiveChildren()));
 
         public void SendMessage(string methodName)
         {
@@ -105,8 +107,8 @@ namespace UnityEngine
             foreach (var behaviour in Behaviours)
                 behaviour.Wake();
             if (children)
-                foreach (var child in transform.children.Where(t => t.gameObject.activeSelf).ToList())
-                    child.gameObject.Wake(true);
+                foreach (var child in ActiveChildren)
+                    child.Wake(true);
         }
 
         internal void Disable()
@@ -117,8 +119,8 @@ namespace UnityEngine
                 if (behaviour.Awoken && behaviour.enabled)
                     behaviour.Send("OnDisable");
             }
-            foreach (var child in transform.children.Where(t => t.gameObject.activeSelf).ToList())
-                child.gameObject.Disable();
+            foreach (var child in ActiveChildren)
+                child.Disable();
         }
     }
 
