@@ -42,29 +42,28 @@ public class WispMechanicController : MonoBehaviour {
 
         //Here the first column is selected by randomly picking a number between 0 and 1.
         int toSelect = Random.Range(0, 2);
-        ApplyTransforationToSelectedTile(LightSourceColumn1.transform.GetChild(toSelect).gameObject);
+        ApplyTransformationToSelectedTile(LightSourceColumn1.transform.GetChild(toSelect).gameObject);
 
         //Do the same for the second column
         int toSelect2 = Random.Range(0, 2);
-        ApplyTransforationToSelectedTile(LightSourceColumn2.transform.GetChild(toSelect2).gameObject);
+        ApplyTransformationToSelectedTile(LightSourceColumn2.transform.GetChild(toSelect2).gameObject);
 
         //Same selection process for the third column
         int toSelect3 = Random.Range(0, 2);
-        ApplyTransforationToSelectedTile(LightSourceColumn3.transform.GetChild(toSelect3).gameObject);
-        // record the correct capo positions
-        ChooseCorrectCapoPositions(toSelect, toSelect2, toSelect3);
+        ApplyTransformationToSelectedTile(LightSourceColumn3.transform.GetChild(toSelect3).gameObject);
+        // record the correct positions
+        RecordCorrectPositions(toSelect, toSelect2, toSelect3);
 
     }
 
-    private void ApplyTransforationToSelectedTile(GameObject gameObject)
+    private void ApplyTransformationToSelectedTile(GameObject gameObject)
     {
-        var archList = new Vector3(1.5f, 1.5f, 1.5f);
-        gameObject.transform.localScale = archList;
+        gameObject.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
     }
 
-    //Method to record the correct_capo_sequence in this controller.
+    //Method to record the correct positions in this controller.
     //This refers to the correct positions so they can be used to move the wisp to the correct position when it ends up on a column.
-    public void ChooseCorrectCapoPositions(int columnOne, int columnTwo, int columnThree)
+    public void RecordCorrectPositions(int columnOne, int columnTwo, int columnThree)
     {
         correctPositions[0] = columnOne;
         correctPositions[1] = columnTwo;
