@@ -1,3 +1,4 @@
+using Assets.Scripts.Constants;
 using UnityEngine;
 
 /// <summary>
@@ -150,7 +151,7 @@ public class PlayerMovement : MonoBehaviour
         RaycastHit rc;
 
         // Raycast to find tile below the player.
-        if (Physics.Raycast(ray, out rc, 3, 1 << LayerMask.NameToLayer("Events")))
+        if (Physics.Raycast(ray, out rc, 3, 1 << LayerMask.NameToLayer(Layers.Events)))
         {
             // Only an event at its interact time stops the player.
             var interactTime = rc.transform.GetComponent<EventTile>().InteractTime;

@@ -1,3 +1,4 @@
+using Assets.Scripts.Constants;
 using UnityEngine;
 
 /// <summary>
@@ -12,6 +13,6 @@ public class WispController : MonoBehaviour
     //*************
     private void OnBecameVisible()
     {
-        gameObject.layer = LayerMask.NameToLayer("Default");
+        gameObject.layer = LayerMask.NameToLayer(Layers.Default);
     }
 }

@@ -1,3 +1,4 @@
+using Assets.Scripts.Constants;
 using UnityEngine;
 
 namespace Assets.Scripts.Managers
@@ -28,22 +29,22 @@ namespace Assets.Scripts.Managers
 		{
 			if (gameTime != GameTime.Day) return;
 
-			LayersManager.ShowLayer("FrontAngle");
-			LayersManager.HideLayer("BackAngle");
+			LayersManager.ShowLayer(Layers.FrontAngle);
+			LayersManager.HideLayer(Layers.BackAngle);
 		}
 
 		public static void SetBackAngle(GameTime gameTime)
 		{
 			if (gameTime != GameTime.Day) return;
 
-			LayersManager.ShowLayer("BackAngle");
-			LayersManager.HideLayer("FrontAngle");
+			LayersManager.ShowLayer(Layers.BackAngle);
+			LayersManager.HideLayer(Layers.FrontAngle);
 		}
 
 		public static void HideAllWalls()
 		{
-			LayersManager.HideLayer("FrontAngle");
-			LayersManager.HideLayer("BackAngle");
+			LayersManager.HideLayer(Layers.FrontAngle);
+			LayersManager.HideLayer(Layers.BackAngle);
 		}
 	}
 }
