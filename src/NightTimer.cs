@@ -5,7 +5,6 @@ public class NightTimer : MonoBehaviour {
     private float _maxTime = 5f;
 
     // a property that extracts and normalizes the time from update so that the hands on the clock move at the proper seconds
-    [SerializeField]
     public float Normalized
 	{
         get 
